@@ -40,9 +40,14 @@ public class WaveManager : MonoBehaviour
         EnemiesLeft = 0;
     }
 
-    // Update is called once per frame
+    // Ends the wave once all of its enemies have spawned and died
     void Update()
     {
+        if (isWaveActive && CurrentSpawnableEnemyCount == 0 && IsWaveDone())
+        {
+            isWaveActive = false;
+            StopWave();
+        }
     }
 
     public void StartWave()

@@ -1,0 +1,91 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The parts that the jobs rest on: enemies, the pool, the meat daki, the camera and the saves.
+/// </summary>
+public class PartTests
+{
+    [Fact]
+    public void EnemyTakesDamageDiesScoresDropsAnEggAndComesBackWhole()
+    {
+        using var game = new Game();
+        GameObject prefab = Scenes.Prefabs["Enemy1"];
+        Enemy enemy = PoolManager.Get(prefab).GetComponent<Enemy>();
+        WaveManager.Instance.EnemiesLeft = 1;
+        DataManager.Instance.EggSpawnBonus = 100;
+
+        enemy.ApplyDamage(4, new Vector2(1, 0));
+        Assert.Equal(6, enemy.GetHealth());
+        Assert.Equal(4, DataManager.Instance.DamageInflicted);
+        Assert.Equal(1, enemy.GetComponent<Rigidbody2D>().velocity.x);
+
+        int scored = 0;
+        DataManager.Instance.scoreChange += () => scored++;
+        enemy.ApplyDamage(6, Vector2.zero);
+        Assert.False(enemy.gameObject.activeSelf);
+        Assert.Equal((10f, 1, 0, 1), (DataManager.Instance.Score, scored, WaveManager.Instance.EnemiesLeft, WaveManager.Instance.EnemyDeathCount));
+        Assert.Contains(Engine.Live(), g => g.GetComponent<HealthPickUp>() != null);
+
+        Assert.Same(enemy.gameObject, PoolManager.Get(prefab));
+        Assert.Equal(10, enemy.GetHealth());
+    }
+
+    [Fact]
+    public void PoolReusesOnlyDeactivatedInstancesUntilEmptied()
+    {
+        using var game = new Game();
+        GameObject prefab = Scenes.Prefabs["Egg"];
+        GameObject first = PoolManager.Get(prefab);
+        Assert.NotSame(first, PoolManager.Get(prefab));
+        first.SetActive(false);
+        Assert.Same(first, PoolManager.Get(prefab));
+
+        first.SetActive(false);
+        PoolManager.EmptyPoolsOnLevelChange();
+        Assert.NotSame(first, PoolManager.Get(prefab));
+    }
+
+    [Fact]
+    public void MeatDakiSpinsOneAtATimeBelowMaxLevelAndStacksAtMax()
+    {
+        using var game = new Game();
+        ATT_MeatDaki attack = Object.Instantiate(Scenes.Prefabs["Meat Daki"]).GetComponent<ATT_MeatDaki>();
+        attack.Init();
+        int Dakis() => Engine.Live().Count(g => g.GetComponent<Daki>() != null);
+        void Fire()
+        {
+            attack.Current_Time_To_Next_Attack = 100;
+            attack.UpdateAttacks();
+        }
+
+        Fire();
+        Fire();
+        Assert.Equal(1, Dakis());
+
+        while (attack.CanUpgrade())
+            attack.Upgrade();
+        Engine.Run(3);
+        Fire();
+        Fire();
+        Assert.Equal(2, Dakis());
+    }
+
+    [Fact]
+    public void HighScoresSaveAndAMalformedSaveReadsAsNull()
+    {
+        using var game = new Game(play: false);
+        DataManager.Instance.HighScoreList[0] = new HighScore("Ann", 120);
+        SaveSystem.SavePlayerData(0);
+
+        PlayerData saved = SaveSystem.LoadPlayerData(0);
+        Assert.Equal(("Ann", 120f), (saved.Name[0], saved.Score[0]));
+        Assert.Equal("Ann", DataManager.Instance.GetMasterSave().GetSave(0).Name[0]);
+
+        File.WriteAllText(Path.Combine(game.Saves, "meatBald0.BALD"), "{ not json");
+        Assert.Null(SaveSystem.LoadPlayerData(0));
+        Assert.Null(SaveSystem.LoadPlayerData(2));
+    }
+}
