@@ -214,10 +214,11 @@ namespace UnityEngine
                     Collider2D a = cols[i], b = cols[j];
                     if (!a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
                     if (((Vector2)a.transform.position - (Vector2)b.transform.position).magnitude > a.Radius + b.Radius) continue;
-                    now.Add((a, b));
                     string msg = touching.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
                     Message(a.gameObject, msg, b);
                     Message(b.gameObject, msg, a);
+                    // A pair that a message ended begins anew when both are back
+                    if (a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy) now.Add((a, b));
                 }
             touching = now;
         }
