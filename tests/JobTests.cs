@@ -95,6 +95,46 @@ public class JobTests
         Assert.Contains(game.Show(), l => l.StartsWith("sprite SoupCan"));
     }
 
+    [Theory]
+    [InlineData("OP Soup"), InlineData("WanWan"), InlineData("Meat Daki"), InlineData("Brick")]
+    [InlineData("Tear"), InlineData("MiniTweet"), InlineData("FoxStink")]
+    public void Job05_EachWeaponDamagesAndKnocksBackEnemies(string weapon)
+    {
+        using var game = new Game();
+        AttackSlots slots = Game.Player.GetPlayerAttackSlots();
+        slots.EmptyList();
+        slots.AddToEquipmentList(Object.Instantiate(Scenes.Prefabs[weapon]));
+        Game.Stats.Current_Health = 1000;
+        float[] places = { 0, 1.2f, 1.5f, 2f };
+        GameObject[] enemies = places.Select(x => PoolManager.Get(Scenes.Prefabs["Enemy2"])).ToArray();
+
+        bool pushed = false;
+        for (int frame = 0; frame < 180; frame++)
+        {
+            // Each weapon reaches one of these places
+            for (int i = 0; i < enemies.Length; i++)
+                enemies[i].transform.position = new Vector3(places[i], 0, 0);
+            Engine.Frame();
+            pushed |= Game.Enemies.Any(e => e.GetComponent<Rigidbody2D>().velocity.magnitude > .1f);
+        }
+        Assert.True(DataManager.Instance.DamageInflicted > 0);
+        Assert.True(pushed);
+    }
+
+    [Fact]
+    public void Job05_ABrickAtMaxLevelShowsItsFinalSprite()
+    {
+        using var game = new Game();
+        GameObject brick = Object.Instantiate(Scenes.Prefabs["Brick"]);
+        Game.Player.GetPlayerAttackSlots().AddToEquipmentList(brick);
+        game.Do("wait 1.3");
+        Assert.Contains(game.Show(), l => l.StartsWith("sprite Brick "));
+        while (brick.GetComponent<Base_Attack>().CanUpgrade())
+            brick.GetComponent<Base_Attack>().Upgrade();
+        game.Do("wait 1.3");
+        Assert.Contains(game.Show(), l => l.StartsWith("sprite GoldenBrick "));
+    }
+
     [Fact]
     public void Job06_AWaveSpawnsItsCountOfAllowedTypesAndTheyChaseThePlayer()
     {
