@@ -39,6 +39,7 @@ public class Commands
                 break;
             case "key":
                 InputAction.Press("<Keyboard>/" + words[1]);
+                Engine.Frame();
                 break;
             case "click":
                 Button button = Engine.Find(words[1])?.GetComponent<Button>();
@@ -46,6 +47,7 @@ public class Commands
                     Output.WriteLine("no button " + words[1] + " to click");
                 else
                     button.onClick.Invoke();
+                Engine.Frame();
                 break;
             case "type":
                 TMP_InputField field = Engine.Find(words[1])?.GetComponent<TMP_InputField>();

@@ -263,8 +263,10 @@ public class DataManager : MonoBehaviour
     //begin at a new run
     public void ResetData()
     {
-        // Speed, HealAmount, startPos, the save slot and the high score list are not reset here.
+        // HealAmount, startPos, the save slot and the high score list are not reset here; Speed is
+        // the Character's speed multiplier, 1 with no bonus.
         Score = 0;
+        Speed = 1;
         FinalScore = 0;
         DamageInflicted = 0;
         DamageTaken = 0;

@@ -268,8 +268,8 @@ public class LevelManager : MonoBehaviour
         m_CurrentPlayer = null;
         //freeze the time in case they seconds here and there that the transition takes
         Time.timeScale = 0;
-        //call in level to restart, the other functions do the rest
-        LoadLevel(SceneManager.GetActiveScene().buildIndex);
+        //call in level to restart by name, which resets the run's stats; the other functions do the rest
+        LoadLevel(SceneManager.GetActiveScene().name);
     }
 
     //lol named wrong

@@ -75,6 +75,7 @@ public class PlayerController : MonoBehaviour
 
     public void Interact(InputAction.CallbackContext context)
     {
+        LevelManager.Instance.GetPlayer().TEST_UI();
     }
 
     public Vector2 GetMoveInput()

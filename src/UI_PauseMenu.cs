@@ -13,6 +13,8 @@ public class UI_PauseMenu : MonoBehaviour
     [SerializeField] Button Back;
     [SerializeField] Button Menu;
     [SerializeField] Button Quit;
+    [SerializeField] GameObject ControlsPanel;
+    [SerializeField] GameObject CreditsPanel;
 
     /// <summary>
     /// Subscribes to stat change events so the texts refresh on each change; OnDestroy removes the
@@ -31,6 +33,8 @@ public class UI_PauseMenu : MonoBehaviour
         Menu.onClick.AddListener(OnMenuClick);
         Quit.onClick.AddListener(OnQuitClick);
         UIManager.Instance.SetPauseMenu(this.gameObject);
+        // Filled once the new run's stats are reset, after the level has loaded
+        Invoke("LateStart", .1f);
     }
 
     private void OnDestroy()
@@ -42,37 +46,35 @@ public class UI_PauseMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the bonus as a percent above one. Example: Attack 1.25 gives 125 minus 99.9 is 25.1,
-    /// shown as " + 25%". The 0.1 offset keeps 1.0 from showing as a negative zero-ish value: it
-    /// gives 0.1, shown as 0.
+    /// Shows the bonus as a percent. Attack, Haste and Size are added fractions: Attack 0.25 is
+    /// shown as " + 25%".
     /// </summary>
     public void SetAttackText()
     {
-        float rawPer = Mathf.Abs(DataManager.Instance.Attack * 100) - 99.9f;
-        string n = " + " + ((int)rawPer).ToString() + "%";
+        float rawPer = DataManager.Instance.Attack * 100;
+        string n = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
         AttackText.text = n;
     }
 
     public void SetHasteText()
     {
-        // Haste takes the absolute value of the difference, so a multiplier below one, such as 0.8
-        // giving 19.9, still shows " + 19%".
-        float rawPer = Mathf.Abs(Mathf.Abs(DataManager.Instance.Haste * 100) - 99.9f);
-        string n = " + " + ((int)rawPer).ToString() + "%";
+        float rawPer = DataManager.Instance.Haste * 100;
+        string n = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
         HasteText.text = n;
     }
     public void SetSpeedText()
     {
-        float rawPer = Mathf.Abs(DataManager.Instance.Speed * 100) - 99.9f;
-        string n = " + " + ((int)rawPer).ToString() + "%";
+        // Speed is a multiplier, 1 with no bonus
+        float rawPer = (DataManager.Instance.Speed - 1) * 100;
+        string n = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
         SpeedText.text = n;
     }
 
     public void SetSizeText()
     {
         // Only the x component of Size is shown.
-        float rawPer = Mathf.Abs(DataManager.Instance.Size.x * 100) - 99.9f;
-        string n = " + " + ((int)rawPer).ToString() + "%";
+        float rawPer = DataManager.Instance.Size.x * 100;
+        string n = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
         SizeText.text = n;
     }
 
@@ -84,14 +86,17 @@ public class UI_PauseMenu : MonoBehaviour
         SetSpeedText();
     }
 
+    // The panels' BackButtons lead back here
     void OnControlClick()
     {
-
+        ControlsPanel.SetActive(true);
+        gameObject.SetActive(false);
     }
 
     void OnCreditsClick()
     {
-
+        CreditsPanel.SetActive(true);
+        gameObject.SetActive(false);
     }
 
     void OnBackClick()
@@ -101,7 +106,8 @@ public class UI_PauseMenu : MonoBehaviour
 
     void OnMenuClick()
     {
-
+        UIManager.Instance.OnGameResume();
+        LevelManager.Instance.LoadLevel(0);
     }
 
     void OnQuitClick()

@@ -267,6 +267,41 @@ public class JobTests
     }
 
     [Fact]
+    public void Job12_PauseShowsTheBonusesAndItsButtonsWork()
+    {
+        using var game = new Game();
+        game.Do("key escape");
+        string[] screen = game.Show();
+        Assert.Contains("time 0", screen);
+        Assert.Equal(new[] { "AttackText", "HasteText", "SpeedText", "SizeText" }.Select(t => $"text {t}:  + 0%"),
+            screen.Where(l => l.StartsWith("text ") && l.Contains("Text:  +")));
+        game.Do("key escape");
+        Assert.Contains("time 1", game.Show());
+
+        Scenes.Prefabs["AttackUp"].GetComponent<StatBoostBase>().OnPick();
+        Scenes.Prefabs["SpeedUp"].GetComponent<StatBoostBase>().OnPick();
+        game.Do("key escape");
+        Assert.Contains("text AttackText:  + 25%", game.Show());
+        Assert.Contains("text SpeedText:  + 20%", game.Show());
+        game.Do("click Back");
+        Assert.Equal(DataManager.PlayState.Playing, DataManager.Instance.currentState);
+        Assert.DoesNotContain("button Back", game.Show());
+
+        game.Do("key escape", "click Controls");
+        Assert.Contains("button ControlsBack", game.Show());
+        Assert.DoesNotContain("button Menu", game.Show());
+        game.Do("click ControlsBack", "click Credits");
+        Assert.Contains("button CreditsBack", game.Show());
+        game.Do("click CreditsBack", "click Menu", "wait 1");
+        Assert.Equal(new[] { "scene 0 MainMenu", "time 1" }, game.Show().Take(2));
+        game.Do("click Play", "wait 1");
+        Assert.Equal((1, 0f), (WaveManager.Instance.CurrentWave, DataManager.Instance.Attack));
+
+        game.Do("key escape", "click Quit");
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
     public void Job13_DeathFreezesTimeAndShowsTheFinalScore()
     {
         using var game = new Game();
@@ -306,6 +341,28 @@ public class JobTests
         screen = game.Show();
         Assert.Contains("button SubmitScoreButton", screen);
         Assert.DoesNotContain("text Name0: Bo", screen);
+    }
+
+    [Fact]
+    public void Job16_RestartBeginsANewRunAndKeepsTheSavedHighScores()
+    {
+        using var game = new Game();
+        game.EndWave();
+        game.Do("click NewItems", "click Choice1Button");
+        DataManager.Instance.UpdateAttack(.25f);
+        Die(game);
+        game.Do("type NameInput Ann", "click SubmitScoreButton", "click RestartButton", "wait 1.2");
+
+        Assert.Equal("scene 1 Level", game.Show()[0]);
+        DataManager data = DataManager.Instance;
+        Assert.Equal((0f, 0f, 0f, 0f), (data.Score, data.DamageInflicted, data.DamageTaken, data.Attack));
+        Assert.Equal((1, 1f), (WaveManager.Instance.CurrentWave, Time.timeScale));
+        Assert.Equal("Ann", data.HighScoreList[0].Name);
+        game.Do("key escape");
+        Assert.Contains("text AttackText:  + 0%", game.Show());
+        game.Do("key escape");
+        Die(game);
+        Assert.Contains("text ScoreText: 30", game.Show());
     }
 
     [Fact]
@@ -365,5 +422,15 @@ public class JobTests
         slots.ClearSave(3);
         Assert.NotNull(new MasterSave().GetSave(2));
         Assert.Null(new MasterSave().GetSave(0));
+    }
+
+    [Fact]
+    public void Job19_TheInteractKeyTogglesTheEquipmentWindow()
+    {
+        using var game = new Game();
+        game.Do("key e");
+        Assert.Contains("button Choice1Button", game.Show());
+        game.Do("key e");
+        Assert.DoesNotContain("button Choice1Button", game.Show());
     }
 }

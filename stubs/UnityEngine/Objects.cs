@@ -20,7 +20,6 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (obj is GameObject go) Engine.MarkDestroy(go);
-            else if (obj is Component c) Engine.MarkDestroy(c.gameObject);
         }
 
         public static void DontDestroyOnLoad(Object target)
