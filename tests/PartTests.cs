@@ -88,4 +88,39 @@ public class PartTests
         Assert.Null(SaveSystem.LoadPlayerData(0));
         Assert.Null(SaveSystem.LoadPlayerData(2));
     }
+
+    [Fact]
+    public void HighScoresStaySortedKeepTheOlderOfATieFirstAndDropTheLowestWhenFull()
+    {
+        using var game = new Game();
+        DataManager data = DataManager.Instance;
+        for (int i = 0; i < 100; i++)
+            data.HighScoreList[i] = new HighScore("Old" + i, 100 - i);
+        data.UpdateHighScore(new HighScore("Tie", 50));
+        Assert.Equal(("Old50", "Tie", "Old98"), (data.HighScoreList[50].Name, data.HighScoreList[51].Name, data.HighScoreList[99].Name));
+    }
+
+    [Fact]
+    public void FewerNewItemsAreOfferedWhenThePoolIsSmaller()
+    {
+        using var game = new Game();
+        game.EndWave();
+        game.Do("click NewItems");
+        UI_PickNewEquipment offers = Game.Find<UI_PickNewEquipment>("NewEquipment");
+        do
+        {
+            offers.RemoveFromOptions(0);
+            offers.SetRandomOptions();
+        } while (offers.GetOption3() != null);
+        Assert.NotEqual(offers.GetOption1(), offers.GetOption2());
+
+        Game.Find<UI_NewEquipmentPanelScript>("NewEquipment").OpenChoicePanels();
+        game.Do("click Choice3Button");
+        Assert.Equal((1, 0f), (WaveManager.Instance.CurrentWave, Time.timeScale));
+
+        offers.RemoveFromOptions(0);
+        offers.RemoveFromOptions(0);
+        offers.SetRandomOptions();
+        Assert.Null(offers.GetOption1());
+    }
 }

@@ -30,7 +30,6 @@ namespace UnityEngine
         public static string DataPath;
         // The GUI labels drawn in the last frame.
         public static List<string> Labels { get; } = new List<string>();
-        public static List<string> Errors { get; } = new List<string>();
 
         public static void AddScene(string name, Action build) => scenes.Add((name, build));
         public static int SceneIndex(string name) => scenes.FindIndex(s => s.name == name);
@@ -49,7 +48,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in all.ToArray()) Remove(g);
             all.Clear(); coroutines.Clear(); invokes.Clear(); dying.Clear(); scenes.Clear(); touching.Clear();
-            Labels.Clear(); Errors.Clear();
+            Labels.Clear();
             pendingLoad = null; ActiveScene = -1; FrameCount = 0; QuitRequested = false; loading = false;
             Time.timeScale = 1; Time.time = Time.unscaledTime = 0;
             Input.mousePosition = Vector3.zero;
@@ -85,7 +84,6 @@ namespace UnityEngine
                 if (!b.started && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
             if (Time.timeScale > 0)
             {
-                Time.fixedDeltaTime = 1f / 60;
                 Each("FixedUpdate");
                 Physics();
                 fixedSteps++;
@@ -93,7 +91,7 @@ namespace UnityEngine
             }
             Time.time += Time.deltaTime;
             Each("Update");
-            Resume(c => c.wait is WaitForSeconds w ? Time.time >= c.until
+            Resume(c => c.wait is WaitForSeconds ? Time.time >= c.until
                 : c.wait is WaitForSecondsRealtime ? Time.unscaledTime >= c.until
                 : c.wait is Coroutine n ? !coroutines.Contains(n)
                 : !(c.wait is WaitForFixedUpdate || c.wait is WaitForEndOfFrame) && c.frame < FrameCount);
@@ -131,16 +129,15 @@ namespace UnityEngine
             return methods[(type, name)] = m;
         }
 
-        // Calls the message on the behaviour if its object is still in play; an exception is
+        // Calls the message, found by name, unless the behaviour is destroyed; an exception is
         // printed, as the engine does, and the frame goes on.
         internal static void Send(MonoBehaviour b, string name, object arg = null)
         {
             MethodInfo m = Method(b.GetType(), name);
-            if (m == null || b.gameObject.dying || b.destroyed) return;
+            if (m == null || b.destroyed) return;
             try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg }); }
             catch (TargetInvocationException e)
             {
-                Errors.Add(e.InnerException.ToString());
                 Console.Error.WriteLine(e.InnerException);
             }
         }
@@ -180,7 +177,7 @@ namespace UnityEngine
         {
             bool more;
             try { more = c.routine.MoveNext(); }
-            catch (Exception e) { Errors.Add(e.ToString()); Console.Error.WriteLine(e); more = false; }
+            catch (Exception e) { Console.Error.WriteLine(e); more = false; }
             if (!more) { coroutines.Remove(c); return; }
             c.wait = c.routine.Current;
             c.frame = FrameCount;
@@ -268,7 +265,6 @@ namespace UnityEngine
                 foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>())
                 {
                     if (!g.InScene || !b.awoken) continue;
-                    g.dying = false;
                     if (g.activeInHierarchy && b.enabled) Send(b, "OnDisable");
                     Send(b, "OnDestroy");
                     coroutines.RemoveAll(c => c.owner == b);

@@ -120,7 +120,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopCoroutine(IEnumerator routine) => Engine.coroutines.RemoveAll(c => c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => Engine.coroutines.Remove(routine);
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
         public static void print(object message) => Debug.Log(message);
     }
@@ -137,8 +136,6 @@ namespace UnityEngine
 
         public Transform parent { get => m_Parent; set => SetParent(value, true); }
         public Transform root => m_Parent == null ? this : m_Parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         internal IEnumerable<GameObject> Tree()
         {

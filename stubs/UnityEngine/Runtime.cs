@@ -12,7 +12,7 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float fixedDeltaTime { get; internal set; } = 1f / 60;
+        public static float fixedDeltaTime => 1f / 60;
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
     }
@@ -109,16 +109,14 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float drag;
-        public float mass = 1;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += force * ((mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime) / mass);
+            velocity += force * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime);
     }
 
     // Every pair of overlapping colliders gets the trigger messages.
     public class Collider2D : Behaviour
     {
-        public bool isTrigger = true;
         internal virtual float Radius => 0;
     }
 
