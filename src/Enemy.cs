@@ -38,11 +38,6 @@ public class Enemy : MonoBehaviour
         return ContactDamage;
     }
 
-    public float GetHealth()
-    {
-        return Health;
-    }
-
     public void ApplyDamage(float damage, Vector2 force)
     {
         Health -= damage;

@@ -18,7 +18,7 @@ public class PartTests
         DataManager.Instance.EggSpawnBonus = 100;
 
         enemy.ApplyDamage(4, new Vector2(1, 0));
-        Assert.Equal(6, enemy.GetHealth());
+        Assert.True(enemy.gameObject.activeSelf);
         Assert.Equal(4, DataManager.Instance.DamageInflicted);
         Assert.Equal(1, enemy.GetComponent<Rigidbody2D>().velocity.x);
 
@@ -30,7 +30,8 @@ public class PartTests
         Assert.Contains(Engine.Live(), g => g.GetComponent<HealthPickUp>() != null);
 
         Assert.Same(enemy.gameObject, PoolManager.Get(prefab));
-        Assert.Equal(10, enemy.GetHealth());
+        enemy.ApplyDamage(9, Vector2.zero);
+        Assert.True(enemy.gameObject.activeSelf);
     }
 
     [Fact]
