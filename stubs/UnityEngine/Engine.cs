@@ -148,6 +148,14 @@ namespace UnityEngine
             if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "OnEnable");
         }
 
+        // Awake and OnEnable for the behaviours of the active ones among these objects.
+        static void WakeAll(IEnumerable<GameObject> objects)
+        {
+            foreach (GameObject g in objects)
+                if (g.activeInHierarchy)
+                    foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray()) Wake(b);
+        }
+
         internal static void Activated(GameObject g, bool nowActive)
         {
             if (!g.InScene || loading) return;
@@ -243,9 +251,7 @@ namespace UnityEngine
             loading = true;
             scenes[index].build();
             loading = false;
-            foreach (GameObject g in all.Skip(first).ToArray())
-                if (g.InScene && g.activeInHierarchy)
-                    foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray()) Wake(b);
+            WakeAll(all.Skip(first).Where(g => g.InScene).ToArray());
             op.isDone = true;
             SceneManager.sceneLoaded?.Invoke(SceneManager.GetActiveScene(), LoadSceneMode.Single);
         }
@@ -285,10 +291,7 @@ namespace UnityEngine
             root.name = original.name + "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, map);
-            if (!loading)
-                foreach (GameObject g in root.transform.Tree().ToArray())
-                    if (g.activeInHierarchy)
-                        foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray()) Wake(b);
+            if (!loading) WakeAll(root.transform.Tree().ToArray());
             return root;
         }
 
