@@ -19,11 +19,11 @@ public class ATT_WanWan : Base_Attack
         base.AttackEffect();
 
         // This is an exact float comparison, so it only matches when the clamp in UpdateAttacks
-        // has just set the rate to 0.5. It then lowers the rate to 0.25 until the next call to
-        // UpdateAttacks, which clamps it back to 0.5 before the timer check.
+        // has set the rate to 0.5. The timer then starts a quarter second in, so the next attack
+        // comes after 0.25 seconds, below the clamp.
         if(Current_FireRate == .5f)
         {
-            Current_FireRate = .25f;
+            Current_Time_To_Next_Attack = .25f;
         }
 
         SpawnProjectile();

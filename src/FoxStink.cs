@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,6 +12,8 @@ public class FoxStink : MonoBehaviour
     [SerializeField] private float Cooldown;
 
     private bool canDamage;
+    // Enemies already hit in the open damage window
+    private readonly List<Collider2D> hit = new List<Collider2D>();
 
 
     /// <summary>
@@ -44,10 +47,10 @@ public class FoxStink : MonoBehaviour
     private void OnTriggerStay2D(Collider2D collision)
     {
         // Enemies can only be damaged during the 0.2 second window at the start of each cooldown
-        // cycle. They take a hit on every physics step of that window in which they stay inside
-        // the trigger.
-        if (collision.gameObject.tag == "Enemy" && canDamage)
+        // cycle. Each enemy inside the trigger takes one hit in that window.
+        if (collision.gameObject.tag == "Enemy" && canDamage && !hit.Contains(collision))
         {
+            hit.Add(collision);
             Vector3 pointA = Vector3.zero;
             pointA.x = collision.transform.position.x - transform.position.x;
             pointA.y = collision.transform.position.y - transform.position.y;
@@ -60,6 +63,7 @@ public class FoxStink : MonoBehaviour
     // Cool down for weikly damage
     private IEnumerator DamageCooldown()
     {
+        hit.Clear();
         canDamage = true;
         yield return new WaitForSeconds(.2f);
         // One cycle lasts 0.2 plus Cooldown seconds. For example, a Cooldown of 1 gives a damage

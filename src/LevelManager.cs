@@ -141,9 +141,12 @@ public class LevelManager : MonoBehaviour
 
         //"Splash Screen"
         Fade Fade = FindObjectOfType<Fade>();
-        //wait for an update in case the fade takes a frame to be created
+        //wait a frame in case the fade takes a frame to be created, then look again
         if(!Fade)
-            yield return new WaitForFixedUpdate();
+        {
+            yield return null;
+            Fade = FindObjectOfType<Fade>();
+        }
 
         
         //if the fade still isnt findable, we run without an effect. Fade screen was created in hierarcy incorrectly
@@ -183,9 +186,12 @@ public class LevelManager : MonoBehaviour
         //"Splash Screen"
         Fade Fade = FindObjectOfType<Fade>();
 
-        //wait for an update in case the fade takes a frame to be created
+        //wait a frame in case the fade takes a frame to be created, then look again
         if (!Fade)
-            yield return new WaitForFixedUpdate();
+        {
+            yield return null;
+            Fade = FindObjectOfType<Fade>();
+        }
 
         //if the fade still isnt findable, we run without an effect. Fade screen was created in hierarcy incorrectly
         if (Fade)

@@ -59,7 +59,7 @@ public class MiniTweet : MonoBehaviour
         angle -= Time.deltaTime * angleSpeed;
 
         // Reset angle after 360
-        if (angle <= -360)
+        if (angle <= -360 * Mathf.Deg2Rad)
         {
             angle = 0;
         }

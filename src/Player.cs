@@ -17,6 +17,7 @@ public class Player : MonoBehaviour
     private bool TEST_PANEL_OPENED = false;
     private bool isInvulnerable = false;
     private bool canDodge = false;
+    private Coroutine InvulFrames;
 
     void Start()
     {
@@ -133,6 +134,8 @@ public class Player : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            // No Update until it is gone: it has no controller
+            enabled = false;
             return false;
         }
     }
@@ -210,7 +213,8 @@ public class Player : MonoBehaviour
     {
         if (canDodge)
         {
-            StopCoroutine(InvulFramesStart());
+            if (InvulFrames != null)
+                StopCoroutine(InvulFrames);
             StartCoroutine(DodgeTimer());
             
             return;
@@ -227,7 +231,7 @@ public class Player : MonoBehaviour
             }
             else
             {
-                StartCoroutine(InvulFramesStart());
+                InvulFrames = StartCoroutine(InvulFramesStart());
             }
         }
         

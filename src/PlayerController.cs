@@ -13,7 +13,7 @@ public class PlayerController : MonoBehaviour
     private InputAction pause;
     private InputAction interact;
 
-    private bool m_EnableMouseControl;
+    private bool m_EnableMouseControl = true;
 
     public void Init(Player player)
     {
@@ -37,8 +37,7 @@ public class PlayerController : MonoBehaviour
         
         pause = Controls.Player.Pause;
         pause.Enable();
-        // Handlers are added on every enable but never removed in OnDisable, so each re-enable
-        // adds another subscription.
+        // Handlers are added on every enable and removed in OnDisable
         pause.performed += PauseButton;
         
         interact = Controls.Player.Interact;
@@ -50,7 +49,9 @@ public class PlayerController : MonoBehaviour
     {
         move.Disable();
         pause.Disable();
+        pause.performed -= PauseButton;
         interact.Disable();
+        interact.performed -= Interact;
     }
 
     public MainCamera GetMainCamera()

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -16,6 +17,8 @@ public class SoupPuddle : MonoBehaviour
     /// </summary>
     private float Cooldown = .5f;
     private bool canDamage;
+    // Enemies already hit in the open damage window
+    private readonly List<Collider2D> hit = new List<Collider2D>();
     private float timeAlive;
 
     /// <summary>
@@ -51,8 +54,9 @@ public class SoupPuddle : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D other)
     {
-        if (other.tag == "Enemy" && canDamage)
+        if (other.tag == "Enemy" && canDamage && !hit.Contains(other))
         {
+            hit.Add(other);
             Vector3 pointA = Vector3.zero;
             pointA.x = other.transform.position.x - transform.position.x;
             pointA.y = other.transform.position.y - transform.position.y;
@@ -65,6 +69,7 @@ public class SoupPuddle : MonoBehaviour
     // Cool down for weikly damage
     private IEnumerator DamageCooldown()
     {
+        hit.Clear();
         canDamage = true;
         yield return new WaitForSeconds(.2f);
         canDamage = false;

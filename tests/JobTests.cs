@@ -135,6 +135,30 @@ public class JobTests
         Assert.Contains(game.Show(), l => l.StartsWith("sprite GoldenBrick "));
     }
 
+    [Theory, InlineData("SoupPuddle"), InlineData("FoxStink")]
+    public void Job05_APuddleOrTheStinkHitsAnEnemyInsideOncePerCycle(string attack)
+    {
+        using var game = new Game();
+        AttackSlots slots = Game.Player.GetPlayerAttackSlots();
+        slots.EmptyList();
+        if (attack == "FoxStink")
+            slots.AddToEquipmentList(Object.Instantiate(Scenes.Prefabs[attack]));
+        else
+            PoolManager.Get(Scenes.Prefabs[attack]).GetComponent<SoupPuddle>().Init(1, 5, new Vector2(1, 1), Vector2.zero);
+        Game.Stats.Current_Health = 1000;
+        GameObject enemy = PoolManager.Get(Scenes.Prefabs["Enemy2"]);
+        float firstHit = 0;
+        for (int frame = 0; frame < 40; frame++)
+        {
+            enemy.transform.position = Vector3.zero;
+            Engine.Frame();
+            if (frame == 5)
+                firstHit = DataManager.Instance.DamageInflicted;
+        }
+        Assert.True(firstHit > 0);
+        Assert.Equal(firstHit, DataManager.Instance.DamageInflicted);
+    }
+
     [Fact]
     public void Job06_AWaveSpawnsItsCountOfAllowedTypesAndTheyChaseThePlayer()
     {
@@ -171,6 +195,18 @@ public class JobTests
         Assert.Equal(26, Game.Stats.Current_Health);
         game.Do("wait 1");
         Assert.True(Game.Stats.Current_Health < 26);
+
+        // A dodge that comes back late in the invulnerability frames keeps its whole window
+        Game.Player.GetPlayerAttackSlots().EmptyList();
+        foreach (Enemy enemy in Game.Enemies)
+            enemy.gameObject.SetActive(false);
+        game.Do("wait 1");
+        Touch("Enemy2");
+        game.Do("wait 0.5");
+        int health = Game.Stats.Current_Health;
+        Game.Player.EnableDodge();
+        game.Do("wait 0.4");
+        Assert.Equal(health, Game.Stats.Current_Health);
     }
 
     [Fact]
@@ -277,6 +313,12 @@ public class JobTests
             screen.Where(l => l.StartsWith("text ") && l.Contains("Text:  +")));
         game.Do("key escape");
         Assert.Contains("time 1", game.Show());
+        // A player turned off and on again still pauses with one press
+        Game.Player.gameObject.SetActive(false);
+        Game.Player.gameObject.SetActive(true);
+        game.Do("key escape");
+        Assert.Contains("time 0", game.Show());
+        game.Do("key escape");
 
         Scenes.Prefabs["AttackUp"].GetComponent<StatBoostBase>().OnPick();
         Scenes.Prefabs["SpeedUp"].GetComponent<StatBoostBase>().OnPick();
@@ -363,6 +405,11 @@ public class JobTests
         game.Do("key escape");
         Die(game);
         Assert.Contains("text ScoreText: 30", game.Show());
+
+        // With no fade in the scene, the frozen restart still reloads
+        Object.Destroy(Engine.Find("Fade"));
+        game.Do("type NameInput Ann", "click SubmitScoreButton", "click RestartButton", "wait 1.2");
+        Assert.Equal((30, 1f), (Game.Stats.Current_Health, Time.timeScale));
     }
 
     [Fact]

@@ -119,7 +119,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopCoroutine(IEnumerator routine) => Engine.coroutines.RemoveAll(c => c.routine == routine);
+        public void StopCoroutine(Coroutine routine) => Engine.coroutines.Remove(routine);
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
         public static void print(object message) => Debug.Log(message);
     }
