@@ -36,7 +36,7 @@ public class AttackSlots : MonoBehaviour
 
     public void AddToEquipmentList(GameObject attackToAdd)
     {
-        Attack_List.Add(attackToAdd.gameObject);
+        Attack_List.Add(attackToAdd);
         // The new attack is initialised after it is added, so the list holds it before Init runs
         // its first Upgrade.
         Attack_List[Attack_List.Count - 1].GetComponent<Base_Attack>().Init();

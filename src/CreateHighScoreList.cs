@@ -58,12 +58,12 @@ public class CreateHighScoreList : MonoBehaviour
                     NameList[i] = new GameObject("Name" + i);
                     NameList[i].transform.SetParent(NameTarget.transform ,false);
 
-                    TextMeshProUGUI nameText = NameList[i].AddComponent<TextMeshProUGUI>();
+                    NameList[i].AddComponent<TextMeshProUGUI>();
 
                     ScoreList[i] = new GameObject(i.ToString());
                     ScoreList[i].transform.SetParent(ScoreTaget.transform, false);
 
-                    TextMeshProUGUI scoreText = ScoreList[i].AddComponent<TextMeshProUGUI>();
+                    ScoreList[i].AddComponent<TextMeshProUGUI>();
                 }
                 
                 TextMeshProUGUI nameT = NameList[i].GetComponent<TextMeshProUGUI>();

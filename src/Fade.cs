@@ -103,7 +103,7 @@ public class Fade : MonoBehaviour
     }
 
     //wait, then run a fade out operation
-    System.Collections.IEnumerator WaitTimer()
+    IEnumerator WaitTimer()
     {
         stage = FadeStage.Waiting;
 
@@ -114,7 +114,7 @@ public class Fade : MonoBehaviour
     }
 
     //wait then run the fade out operation
-    System.Collections.IEnumerator FadeOutTimer()
+    IEnumerator FadeOutTimer()
     {
         yield return new WaitForSecondsRealtime(1);
 

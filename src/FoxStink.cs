@@ -41,7 +41,7 @@ public class FoxStink : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        transform.position = LevelManager.Instance.GetPlayer().gameObject.transform.position;
+        transform.position = LevelManager.Instance.GetPlayer().transform.position;
     }
 
     private void OnTriggerStay2D(Collider2D collision)

@@ -22,7 +22,7 @@ public class Item_Slots : MonoBehaviour
     {
         // The item is added before its Init runs; an object without a Base_Item component throws
         // here.
-        Item_List.Add(ItemToAdd.gameObject);
+        Item_List.Add(ItemToAdd);
         
         //initalise the item
         Item_List[Item_List.Count-1].GetComponent<Base_Item>().Init();

@@ -33,8 +33,7 @@ public class UI_HealthBar : MonoBehaviour
         // updates.
         if (MaxHealth != 0)
         {
-            float health = (float)CurrentHealth / MaxHealth;
-            Sliderbar.value = health;
+            Sliderbar.value = (float)CurrentHealth / MaxHealth;
         }
         
         HealthDisplay.text = CurrentHealth + " / " + MaxHealth;

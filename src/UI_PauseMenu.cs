@@ -52,30 +52,26 @@ public class UI_PauseMenu : MonoBehaviour
     public void SetAttackText()
     {
         float rawPer = DataManager.Instance.Attack * 100;
-        string n = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
-        AttackText.text = n;
+        AttackText.text = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
     }
 
     public void SetHasteText()
     {
         float rawPer = DataManager.Instance.Haste * 100;
-        string n = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
-        HasteText.text = n;
+        HasteText.text = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
     }
     public void SetSpeedText()
     {
         // Speed is a multiplier, 1 with no bonus
         float rawPer = (DataManager.Instance.Speed - 1) * 100;
-        string n = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
-        SpeedText.text = n;
+        SpeedText.text = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
     }
 
     public void SetSizeText()
     {
         // Only the x component of Size is shown.
         float rawPer = DataManager.Instance.Size.x * 100;
-        string n = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
-        SizeText.text = n;
+        SizeText.text = " + " + Mathf.RoundToInt(rawPer).ToString() + "%";
     }
 
     void LateStart()

@@ -40,12 +40,12 @@ public class UI_Upgrades : MonoBehaviour
     void Start()
     {
         UIManager.Instance.SetUpgradesUI(this.gameObject);
-        Option1.GetComponent<OptionPanel>().GetImage().sprite = EmptyOption;
-        Option1.GetComponent<OptionPanel>().GetDiscriptionBox().text = EmptyText;
-        Option2.GetComponent<OptionPanel>().GetImage().sprite = EmptyOption;
-        Option2.GetComponent<OptionPanel>().GetDiscriptionBox().text = EmptyText;
-        Option3.GetComponent<OptionPanel>().GetImage().sprite = EmptyOption;
-        Option3.GetComponent<OptionPanel>().GetDiscriptionBox().text = EmptyText;
+        Option1.GetImage().sprite = EmptyOption;
+        Option1.GetDiscriptionBox().text = EmptyText;
+        Option2.GetImage().sprite = EmptyOption;
+        Option2.GetDiscriptionBox().text = EmptyText;
+        Option3.GetImage().sprite = EmptyOption;
+        Option3.GetDiscriptionBox().text = EmptyText;
        
         UIManager.Instance.GetUpgradesUI().SetActive(false);
     }
@@ -135,19 +135,19 @@ public class UI_Upgrades : MonoBehaviour
         RandomNum3 = 0;
         equipmentList.Clear();
 
-        Option1.GetComponent<OptionPanel>().GetImage().sprite = EmptyOption;
-        Option1.GetComponent<OptionPanel>().GetDiscriptionBox().text = EmptyText;
-        Option2.GetComponent<OptionPanel>().GetImage().sprite = EmptyOption;
-        Option2.GetComponent<OptionPanel>().GetDiscriptionBox().text = EmptyText;
-        Option3.GetComponent<OptionPanel>().GetImage().sprite = EmptyOption;
-        Option3.GetComponent<OptionPanel>().GetDiscriptionBox().text = EmptyText;
+        Option1.GetImage().sprite = EmptyOption;
+        Option1.GetDiscriptionBox().text = EmptyText;
+        Option2.GetImage().sprite = EmptyOption;
+        Option2.GetDiscriptionBox().text = EmptyText;
+        Option3.GetImage().sprite = EmptyOption;
+        Option3.GetDiscriptionBox().text = EmptyText;
     }
 
     void ResetButtonListeners()
     {
-        Option1.GetComponent<OptionPanel>().GetButton().onClick.RemoveAllListeners();
-        Option2.GetComponent<OptionPanel>().GetButton().onClick.RemoveAllListeners();
-        Option3.GetComponent<OptionPanel>().GetButton().onClick.RemoveAllListeners();
+        Option1.GetButton().onClick.RemoveAllListeners();
+        Option2.GetButton().onClick.RemoveAllListeners();
+        Option3.GetButton().onClick.RemoveAllListeners();
     }
 
     void GenerateRandomOptions()
@@ -161,10 +161,9 @@ public class UI_Upgrades : MonoBehaviour
         RandomNum1 = Random.Range(0, equipmentList.Count);
         Pick1 = equipmentList[RandomNum1];
 
-        OptionPanel panel1 = Option1.GetComponent<OptionPanel>();
-        panel1.GetComponent<OptionPanel>().GetImage().sprite = Pick1.GetImage();
-        panel1.GetComponent<OptionPanel>().GetDiscriptionBox().text = Pick1.GetDiscription();
-        panel1.GetComponent<OptionPanel>().GetButton().onClick.AddListener(ButtonChoice1);
+        Option1.GetImage().sprite = Pick1.GetImage();
+        Option1.GetDiscriptionBox().text = Pick1.GetDiscription();
+        Option1.GetButton().onClick.AddListener(ButtonChoice1);
         
         // Second and third options appear only with enough distinct entries; fewer keep the
         // placeholder set in Start or ResetVars.
@@ -177,10 +176,9 @@ public class UI_Upgrades : MonoBehaviour
             }
             Pick2 = equipmentList[RandomNum2];
 
-            OptionPanel panel2 = Option2.GetComponent<OptionPanel>();
-            panel2.GetComponent<OptionPanel>().GetImage().sprite = Pick2.GetImage();
-            panel2.GetComponent<OptionPanel>().GetDiscriptionBox().text = Pick2.GetDiscription();
-            panel2.GetComponent<OptionPanel>().GetButton().onClick.AddListener(ButtonChoice2);
+            Option2.GetImage().sprite = Pick2.GetImage();
+            Option2.GetDiscriptionBox().text = Pick2.GetDiscription();
+            Option2.GetButton().onClick.AddListener(ButtonChoice2);
             if (equipmentList.Count > 2)
             {
                 RandomNum3 = Random.Range(0, equipmentList.Count);
@@ -190,10 +188,9 @@ public class UI_Upgrades : MonoBehaviour
                 }
                 Pick3 = equipmentList[RandomNum3];
 
-                OptionPanel panel3 = Option3.GetComponent<OptionPanel>();
-                panel3.GetComponent<OptionPanel>().GetImage().sprite = Pick3.GetImage();
-                panel3.GetComponent<OptionPanel>().GetDiscriptionBox().text = Pick3.GetDiscription();
-                panel3.GetComponent<OptionPanel>().GetButton().onClick.AddListener(ButtonChoice3);
+                Option3.GetImage().sprite = Pick3.GetImage();
+                Option3.GetDiscriptionBox().text = Pick3.GetDiscription();
+                Option3.GetButton().onClick.AddListener(ButtonChoice3);
             }
         }
     }
