@@ -11,9 +11,9 @@ public class Daki : MonoBehaviour
 
     private ATT_MeatDaki source;
 
-    public void Init(float damage, float lifeSpan, Vector2 size, float StartRot, ATT_MeatDaki go)
+    public void Init(float damage, float lifeSpan, Vector2 size, float StartRot, ATT_MeatDaki attack)
     {
-        source = go;
+        source = attack;
         Damage = damage;
         LifeSpan = lifeSpan;
         timeAlive = 0;

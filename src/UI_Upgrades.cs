@@ -61,21 +61,21 @@ public class UI_Upgrades : MonoBehaviour
 
         foreach (GameObject go in attSlots.GetAttackSlotList())
         {
-            Base_Attack ato = go.GetComponent<Base_Attack>();
+            Base_Attack attack = go.GetComponent<Base_Attack>();
 
-            if(ato.canUpgrade == true)
+            if(attack.canUpgrade)
             {
-                equipmentList.Add(ato);
+                equipmentList.Add(attack);
             }
         }
 
         foreach (GameObject go in itemSlots.GetItemSlotList())
         {
-            Base_Item ato = go.GetComponent<Base_Item>();
+            Base_Item item = go.GetComponent<Base_Item>();
 
-            if (ato.canUpgrade == true)
+            if (item.canUpgrade)
             {
-                equipmentList.Add(ato);
+                equipmentList.Add(item);
             }
         }
 
