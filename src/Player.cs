@@ -263,7 +263,7 @@ public class Player : MonoBehaviour
         isInvulnerable = true;
         yield return new WaitForSeconds(0.8f);
         isInvulnerable = false;
-        sprite.color = new Color(1, 1, 1, 1);
+        sprite.color = Color.white;
     }
     
     /// <summary>
@@ -278,7 +278,7 @@ public class Player : MonoBehaviour
         canDodge = false;
         yield return new WaitForSeconds(DataManager.Instance.DodgeDuration);
         isInvulnerable = false;
-        sprite.color = new Color(1, 1, 1, 1);
+        sprite.color = Color.white;
         StartCoroutine(DodgeCooldown());
     }
 
