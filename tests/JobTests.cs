@@ -31,7 +31,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job01_StartBringsUpManagersOnceLoadsSavesShowsTheVersionAndFadesIn()
+    public void StartBringsUpManagersOnceLoadsSavesShowsTheVersionAndFadesIn()
     {
         string saves = Directory.CreateTempSubdirectory("game-test").FullName;
         File.WriteAllText(Path.Combine(saves, "meatBald1.BALD"), "{\"Name\":[\"Ann\"],\"Score\":[5]}");
@@ -54,7 +54,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_PlayLoadsTheLevelByNameResetsStatsAndTheCameraFollowsThePlayer()
+    public void PlayLoadsTheLevelByNameResetsStatsAndTheCameraFollowsThePlayer()
     {
         using var game = new Game(play: false);
         DataManager.Instance.Score = 50;
@@ -69,7 +69,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_MoveAtTheCharactersSpeedAndFaceTheCursor()
+    public void MoveAtTheCharactersSpeedAndFaceTheCursor()
     {
         using var game = new Game();
         game.Do("move 1 0", "wait 1", "move 0 0");
@@ -82,7 +82,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_TheStartingWeaponComesOneSecondInAndFiresOnItsTimer()
+    public void TheStartingWeaponComesOneSecondInAndFiresOnItsTimer()
     {
         using var game = new Game(play: false);
         game.Do("click Play", "wait 0.8");
@@ -98,7 +98,7 @@ public class JobTests
     [Theory]
     [InlineData("OP Soup"), InlineData("WanWan"), InlineData("Meat Daki"), InlineData("Brick")]
     [InlineData("Tear"), InlineData("MiniTweet"), InlineData("FoxStink")]
-    public void Job05_EachWeaponDamagesAndKnocksBackEnemies(string weapon)
+    public void EachWeaponDamagesAndKnocksBackEnemies(string weapon)
     {
         using var game = new Game();
         AttackSlots slots = Game.Player.GetPlayerAttackSlots();
@@ -122,7 +122,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_ABrickAtMaxLevelShowsItsFinalSprite()
+    public void ABrickAtMaxLevelShowsItsFinalSprite()
     {
         using var game = new Game();
         GameObject brick = Object.Instantiate(Scenes.Prefabs["Brick"]);
@@ -136,7 +136,7 @@ public class JobTests
     }
 
     [Theory, InlineData("SoupPuddle"), InlineData("FoxStink")]
-    public void Job05_APuddleOrTheStinkHitsAnEnemyInsideOncePerCycle(string attack)
+    public void APuddleOrTheStinkHitsAnEnemyInsideOncePerCycle(string attack)
     {
         using var game = new Game();
         AttackSlots slots = Game.Player.GetPlayerAttackSlots();
@@ -160,7 +160,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_AWaveSpawnsItsCountOfAllowedTypesAndTheyChaseThePlayer()
+    public void AWaveSpawnsItsCountOfAllowedTypesAndTheyChaseThePlayer()
     {
         using var game = new Game();
         game.Do("wait 2");
@@ -174,7 +174,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_TouchingAnEnemyCostsHealthThenInvulnerabilityAndADodgeAbsorbsAHit()
+    public void TouchingAnEnemyCostsHealthThenInvulnerabilityAndADodgeAbsorbsAHit()
     {
         using var game = new Game();
         Touch();
@@ -210,7 +210,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_AWavesEndFreezesTimeAndOpensTheLevelUpSelection()
+    public void AWavesEndFreezesTimeAndOpensTheLevelUpSelection()
     {
         using var game = new Game();
         game.EndWave();
@@ -227,7 +227,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_NewItemsOfferThreeDistinctAndEachKindApplies()
+    public void NewItemsOfferThreeDistinctAndEachKindApplies()
     {
         using var game = new Game();
         var kinds = new HashSet<Equipment_Type>();
@@ -266,7 +266,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_UpgradesOfferOwnedGearWithPlaceholdersAndAPickRaisesItsLevel()
+    public void UpgradesOfferOwnedGearWithPlaceholdersAndAPickRaisesItsLevel()
     {
         using var game = new Game();
         game.Do("wait 1.5");
@@ -287,7 +287,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_AnEggHealsWithTheBonusUpToMaxHealth()
+    public void AnEggHealsWithTheBonusUpToMaxHealth()
     {
         using var game = new Game();
         Game.Stats.Current_Health = 10;
@@ -303,7 +303,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_PauseShowsTheBonusesAndItsButtonsWork()
+    public void PauseShowsTheBonusesAndItsButtonsWork()
     {
         using var game = new Game();
         game.Do("key escape");
@@ -344,7 +344,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_DeathFreezesTimeAndShowsTheFinalScore()
+    public void DeathFreezesTimeAndShowsTheFinalScore()
     {
         using var game = new Game();
         Die(game);
@@ -355,7 +355,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_SubmitPutsTheScoreInTheSortedSavedListAndOffersOnlyRestart()
+    public void SubmitPutsTheScoreInTheSortedSavedListAndOffersOnlyRestart()
     {
         using var game = new Game();
         SaveScores(("Bo", 100), ("Cy", 10));
@@ -369,7 +369,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_HighScoresOpenFromTheGameOverScreenAndBackReturns()
+    public void HighScoresOpenFromTheGameOverScreenAndBackReturns()
     {
         using var game = new Game();
         SaveScores(("Bo", 100));
@@ -386,7 +386,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_RestartBeginsANewRunAndKeepsTheSavedHighScores()
+    public void RestartBeginsANewRunAndKeepsTheSavedHighScores()
     {
         using var game = new Game();
         game.EndWave();
@@ -413,7 +413,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_SavedHighScoresSurviveANewStart()
+    public void SavedHighScoresSurviveANewStart()
     {
         string saves;
         using (var first = new Game(saves: Directory.CreateTempSubdirectory("game-test").FullName))
@@ -430,7 +430,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_QuitOnTheMenuEndsTheProgram()
+    public void QuitOnTheMenuEndsTheProgram()
     {
         using var game = new Game(play: false);
         game.Do("click Quit");
@@ -438,7 +438,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_TheDecorationTurnsAndStopsWhilePaused()
+    public void TheDecorationTurnsAndStopsWhilePaused()
     {
         using var game = new Game();
         Transform windmill = Engine.Find("Windmill").transform;
@@ -453,7 +453,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_SaveSlotsKeepOnePlayerDataEachAndIgnoreSlotsOutOfRange()
+    public void SaveSlotsKeepOnePlayerDataEachAndIgnoreSlotsOutOfRange()
     {
         using var game = new Game(play: false);
         MasterSave slots = DataManager.Instance.GetMasterSave();
@@ -472,7 +472,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_TheInteractKeyTogglesTheEquipmentWindow()
+    public void TheInteractKeyTogglesTheEquipmentWindow()
     {
         using var game = new Game();
         game.Do("key e");
