@@ -291,8 +291,7 @@ public class DataManager : MonoBehaviour
             // data.Score need 100 entries unless a null name comes first.
             if (data.Name[i] != null)
             {
-                HighScore hs = new HighScore(data.Name[i], data.Score[i]);
-                HighScoreList[i] = hs;
+                HighScoreList[i] = new HighScore(data.Name[i], data.Score[i]);
             }
             else
             {
